@@ -480,7 +480,7 @@ namespace windowsTest
 					if (Data[index+DataOffset] < 1)
 						color = 0;
 					else
-						color = Math.Min((byte)(Math.Floor((Math.Log10((double)Data[index+DataOffset])) * scale + 1.0)), (byte)255);
+						color = (byte)Math.Min(Math.Floor((Math.Log10((double)Data[index+DataOffset])) * scale + 1.0), 255);
 
                     if (m_Fade)
                     {

@@ -248,6 +248,7 @@ namespace windowsTest
 
         private void InitializeComponent()
         {
+            this.components = new Container();
             this.TriggerGroupBox = new GroupBox();
             this.tableLayoutPanel1 = new TableLayoutPanel();
             this.WaitingToArmLabel = new Label();

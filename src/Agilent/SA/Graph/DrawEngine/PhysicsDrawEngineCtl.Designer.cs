@@ -130,7 +130,6 @@ namespace Agilent.SA.Graph.DrawEngine
             // legend
             // 
             this.legend.BackColor = System.Drawing.Color.Black;
-            this.legend.Dock = System.Windows.Forms.DockStyle.Fill;
             this.legend.Location = new System.Drawing.Point(3, 27);
             this.legend.Name = "legend";
             this.legend.Size = new System.Drawing.Size(66, 240);
@@ -143,7 +142,6 @@ namespace Agilent.SA.Graph.DrawEngine
             this.tableLayoutPanel1.ColumnCount = 2;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 16.66667F));
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 83.33334F));
-            this.tableLayoutPanel1.Controls.Add(this.legend, 0, 1);
             this.tableLayoutPanel1.Controls.Add(this.toolStrip1, 0, 0);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
@@ -221,6 +219,7 @@ namespace Agilent.SA.Graph.DrawEngine
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.legend);
             this.Controls.Add(this.tableLayoutPanel1);
             this.Name = "PhysicsDrawEngineCtl";
             this.Size = new System.Drawing.Size(437, 270);

@@ -678,7 +678,7 @@ namespace Agilent.SA.Graph.DrawEngine
                             // hidden markers are skipped and the two can differ.
                             activeMarkerToolStripMenuItem.DropDownItems[j].Tag = i;
                             activeMarkerToolStripMenuItem.DropDownItems[j].Click += new EventHandler(ActiveMarkerSelect);
-                            if (j == ctl.CMarkers.Active)
+                            if (i == ctl.CMarkers.Active)
                             {
                                 activeMarkerToolStripMenuItem.DropDownItems[j].Select();
                             }
@@ -752,10 +752,10 @@ namespace Agilent.SA.Graph.DrawEngine
                                 ctl.IsRefreshOnChanged = false;
                                 // The styles are set to Fixed before the limits, so the zoomed
                                 // limits are not overridden by automatic scaling.
-                                ctl.CScale.XStyle = Scale.XAxisType.Fixed;
+                                ctl.CScale.XStyle = Agilent.SA.Utility.Graph.DrawEngine.Scale.XAxisType.Fixed;
                                 ctl.CScale.XDataMin = xStart;
                                 ctl.CScale.XDataMax = xEnd;
-                                ctl.CScale.YStyle = Scale.YAxisType.Fixed;
+                                ctl.CScale.YStyle = Agilent.SA.Utility.Graph.DrawEngine.Scale.YAxisType.Fixed;
                                 ctl.CScale.YMin = yBottom;
                                 ctl.CScale.YMax = yTop;
                                 ctl.IsRefreshOnChanged = oldIsReresh;
@@ -772,8 +772,8 @@ namespace Agilent.SA.Graph.DrawEngine
         private void AutoScaleMenuItem_Click(object sender, EventArgs e)
         {
             // X scales automatically from now on. Y is auto-scaled once, per the AutoOnce style.
-            this.m_DrawEngine.CScale.XStyle = Scale.XAxisType.Auto;
-            this.m_DrawEngine.CScale.YStyle = Scale.YAxisType.AutoOnce;
+            this.m_DrawEngine.CScale.XStyle = Agilent.SA.Utility.Graph.DrawEngine.Scale.XAxisType.Auto;
+            this.m_DrawEngine.CScale.YStyle = Agilent.SA.Utility.Graph.DrawEngine.Scale.YAxisType.AutoOnce;
         }
 
         private void CopyMenuItem_Click(object sender, EventArgs e)
@@ -1201,6 +1201,8 @@ namespace Agilent.SA.Graph.DrawEngine
                this.Invoke(del,displayMode);
                return;
             }
+            // The toolbar items apply their mode here, so the mode is kept here too.
+            m_LegendDisplay = displayMode;
 
             bool showLegend = false;
             switch (displayMode)
@@ -1230,9 +1232,10 @@ namespace Agilent.SA.Graph.DrawEngine
                 this.legend.Visible = true;
                 // The legend sits in column 0 and the chart in column 1. When the legend is
                 // hidden, the chart moves to column 0 and spans both columns, filling the width
-                // the legend used.
-                this.tableLayoutPanel1.SetColumn(this.m_DrawEngine, 1);
+                // the legend used. The span is cut before the move, as Mono's table layout
+                // throws on a span that runs past the last column.
                 this.tableLayoutPanel1.SetColumnSpan(this.m_DrawEngine, 1);
+                this.tableLayoutPanel1.SetColumn(this.m_DrawEngine, 1);
             }
             else
             {

@@ -1,6 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Agilent.SA.Utility.Graph.DrawEngine;
+using XAxisType = Agilent.SA.Utility.Graph.DrawEngine.Scale.XAxisType;
+using YAxisType = Agilent.SA.Utility.Graph.DrawEngine.Scale.YAxisType;
 
 namespace Agilent.SA.Graph.DrawEngine
 {
