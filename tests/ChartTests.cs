@@ -128,9 +128,9 @@ namespace PhysicsTestControls.Tests
             Engine.CScale.YMax = 10;
             Point yTop = Center(Engine.CAnnotation, Annotation.TextType.Y_Top);
             bool worked = false;
-            Ui.WhenIdle(delegate
+            Ui.WhenIdle(delegate(Form form)
             {
-                frmPhysicsDrawEngineAxis dialog = Ui.OpenForm<frmPhysicsDrawEngineAxis>();
+                frmPhysicsDrawEngineAxis dialog = (frmPhysicsDrawEngineAxis)form;
                 TextBox max = Ui.Field<TextBox>(dialog, "MaxValueTextBox");
                 TextBox min = Ui.Field<TextBox>(dialog, "MinValueTextBox");
                 Assert.Equal("10.00e0", max.Text);
@@ -166,9 +166,9 @@ namespace PhysicsTestControls.Tests
         {
             Point xRight = Center(Engine.CAnnotation, Annotation.TextType.X_Right);
             string title = null;
-            Ui.WhenIdle(delegate
+            Ui.WhenIdle(delegate(Form form)
             {
-                frmPhysicsDrawEngineAxis dialog = Ui.OpenForm<frmPhysicsDrawEngineAxis>();
+                frmPhysicsDrawEngineAxis dialog = (frmPhysicsDrawEngineAxis)form;
                 title = dialog.Text;
                 Ui.Field<TextBox>(dialog, "MaxValueTextBox").Text = "150";
                 dialog.Close();

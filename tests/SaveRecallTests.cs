@@ -68,6 +68,26 @@ namespace PhysicsTestControls.Tests
             Assert.Equal(1, m_SaveRecall.fileComboBox.Items.Count);
         }
 
+        [Fact]
+        public void BrowsePutsThePickedFileInTheBox()
+        {
+            string file = Path.Combine(m_Folder, "picked.params");
+            m_SaveRecall.fileComboBox.Text = "typed.params";
+            OpenFileDialog dialog = Ui.Field<OpenFileDialog>(m_SaveRecall, "openFileDialog1");
+            Ui.WhenIdle(delegate(Form form) { form.Close(); });
+            m_SaveRecall.OpenButton.PerformClick();
+            Assert.Equal("typed.params", m_SaveRecall.CurrentFileName);
+
+            // Mono's file dialog: the name is typed into its box and Open is clicked.
+            Ui.WhenIdle(delegate(Form form)
+            {
+                Ui.Field<ComboBox>(dialog, "fileNameComboBox").Text = file;
+                Ui.Field<Button>(dialog, "openSaveButton").PerformClick();
+            });
+            m_SaveRecall.OpenButton.PerformClick();
+            Assert.Equal(file, m_SaveRecall.CurrentFileName);
+        }
+
         private static string[] SortedLines(string file)
         {
             string[] lines = File.ReadAllLines(file);
@@ -81,18 +101,11 @@ namespace PhysicsTestControls.Tests
             m_Request.Parameters["Span"] = "5";
             m_SaveRecall.fileComboBox.Text = Path.Combine(m_Folder, "missing.params");
             string message = null;
-            Ui.WhenIdle(delegate
+            Ui.WhenIdle(delegate(Form form)
             {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form != m_Form)
-                    {
-                        // Mono's message box paints its text itself and keeps it in this field.
-                        message = Ui.Field<string>(form, "msgbox_text");
-                        form.Close();
-                        break;
-                    }
-                }
+                // Mono's message box paints its text itself and keeps it in this field.
+                message = Ui.Field<string>(form, "msgbox_text");
+                form.Close();
             });
             m_SaveRecall.RecallButton.PerformClick();
             Assert.Contains("missing.params", message);
