@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using windowsTest;
 using Xunit;
@@ -30,18 +28,6 @@ namespace PhysicsTestControls.Tests
             return Ui.Field<Bitmap>(m_Histogram, "m_Bitmap");
         }
 
-        /// <summary>
-        /// The colour index of each bin of an 8-bit plot.
-        /// </summary>
-        private static byte[] Indices(Bitmap bitmap)
-        {
-            BitmapData data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, 1), ImageLockMode.ReadOnly, PixelFormat.Format8bppIndexed);
-            byte[] row = new byte[bitmap.Width];
-            Marshal.Copy(data.Scan0, row, 0, row.Length);
-            bitmap.UnlockBits(data);
-            return row;
-        }
-
         private static int Brightness(Bitmap bitmap, int bin)
         {
             Color color = bitmap.GetPixel(bin, 0);
@@ -52,12 +38,12 @@ namespace PhysicsTestControls.Tests
         public void BinsAreColouredOnALogScaleClampedAtTheTop()
         {
             m_Histogram.MaxBinCount = 100;
-            Assert.Equal(new byte[] { 0, 1, 128, 255, 255 }, Indices(Plot(0, 1, 10, 100, 1000)));
+            Assert.Equal(new byte[] { 0, 1, 128, 255, 255 }, Ui.Row(Plot(0, 1, 10, 100, 1000), 0));
 
             // Normalize takes the top from the largest count; the data is read from its offset.
             m_Histogram.Normalize = true;
             m_Histogram.PlotHistogram(new int[] { 5000, 1, 10, 1000 }, 1, 3, 1);
-            Assert.Equal(new byte[] { 1, 85, 255 }, Indices(Ui.Field<Bitmap>(m_Histogram, "m_Bitmap")));
+            Assert.Equal(new byte[] { 1, 85, 255 }, Ui.Row(Ui.Field<Bitmap>(m_Histogram, "m_Bitmap"), 0));
         }
 
         [Fact]

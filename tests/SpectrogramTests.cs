@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using windowsTest;
 using Xunit;
@@ -29,17 +27,9 @@ namespace PhysicsTestControls.Tests
             m_Form.Dispose();
         }
 
-        /// <summary>
-        /// The colour index of each bin of a row of the spectrogram's bitmap.
-        /// </summary>
         private static byte[] Row(SpectrogramControl spectrogram, int row)
         {
-            Bitmap bitmap = Ui.Field<Bitmap>(spectrogram, "m_SpectrogramBitmap");
-            BitmapData data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format8bppIndexed);
-            byte[] bins = new byte[bitmap.Width];
-            Marshal.Copy(IntPtr.Add(data.Scan0, data.Stride * row), bins, 0, bins.Length);
-            bitmap.UnlockBits(data);
-            return bins;
+            return Ui.Row(Ui.Field<Bitmap>(spectrogram, "m_SpectrogramBitmap"), row);
         }
 
         /// <summary>
