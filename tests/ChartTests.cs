@@ -301,6 +301,9 @@ namespace PhysicsTestControls.Tests
             Panel legend = Ui.Field<Panel>(m_Chart, "legend");
             string[] labels = new string[] { "Signal", "Reference" };
             m_Chart.SetLegendText(labels);
+            Ui.Pump();
+            // Auto hid the legend at load; the labels bring back its column.
+            Assert.True(Engine.Width < m_Chart.Width * 9 / 10);
             labels[0] = "changed";
             Assert.Equal(new string[] { "Signal", "Reference" }, m_Chart.GetLegendText());
             Assert.Equal(m_Chart.CDraw.Color[1], legend.Controls[1].ForeColor);
@@ -318,6 +321,8 @@ namespace PhysicsTestControls.Tests
             Assert.False(Item("ShowLegend").Checked);
             Assert.True(Engine.Width > m_Chart.Width * 9 / 10);
             Assert.Equal(PhysicsDrawEngineCtl.LegendDisplayType.Hide, m_Chart.LegendDisplayMode);
+            m_Chart.SetLegendText(labels);
+            Assert.False(legend.Visible);
             // Auto shows the legend once labels were set.
             m_Chart.LegendDisplayMode = PhysicsDrawEngineCtl.LegendDisplayType.Auto;
             Assert.True(legend.Visible);

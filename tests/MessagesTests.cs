@@ -67,14 +67,17 @@ namespace PhysicsTestControls.Tests
         [Fact]
         public void NextPrevErrorAndTheRegionListMoveTheCaret()
         {
-            m_Messages.Append(Lines(InformationType.ERROR, "first", InformationType.INFORMATION, "fine"));
+            m_Messages.Append(Lines(InformationType.INFORMATION, "start", InformationType.ERROR, "first", InformationType.INFORMATION, "fine"));
             m_Messages.AddRegion("Second run");
             m_Messages.Append(Lines(InformationType.ERROR, "second", InformationType.WARNING, "overload", InformationType.ERROR, "third"));
+            int first = m_Messages.ToString().IndexOf("ERROR: first");
             int second = m_Messages.ToString().IndexOf("ERROR: second");
             int third = m_Messages.ToString().IndexOf("ERROR: third");
             ToolStripMenuItem next = Ui.Field<ToolStripMenuItem>(m_Messages, "NextError");
             ToolStripMenuItem prev = Ui.Field<ToolStripMenuItem>(m_Messages, "PreviousError");
 
+            next.PerformClick();
+            Assert.Equal(first, m_Text.SelectionStart);
             next.PerformClick();
             Assert.Equal(second, m_Text.SelectionStart);
             next.PerformClick();
@@ -83,9 +86,9 @@ namespace PhysicsTestControls.Tests
             Assert.Equal(third, m_Text.SelectionStart);
             prev.PerformClick();
             prev.PerformClick();
-            Assert.Equal(0, m_Text.SelectionStart);
+            Assert.Equal(first, m_Text.SelectionStart);
             prev.PerformClick();
-            Assert.Equal(0, m_Text.SelectionStart);
+            Assert.Equal(first, m_Text.SelectionStart);
 
             ToolStripComboBox regions = Ui.Field<ToolStripComboBox>(m_Messages, "ErrorRegion");
             Assert.Equal("Second run", regions.Items[0].ToString());
@@ -96,6 +99,10 @@ namespace PhysicsTestControls.Tests
             Assert.Empty(regions.Items);
             next.PerformClick();
             Assert.Equal(0, m_Text.SelectionStart);
+            // After Clear the one error logged is the next one.
+            m_Messages.Append(Lines(InformationType.INFORMATION, "fine", InformationType.ERROR, "only"));
+            next.PerformClick();
+            Assert.Equal(m_Messages.ToString().IndexOf("ERROR: only"), m_Text.SelectionStart);
         }
     }
 }

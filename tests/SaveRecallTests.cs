@@ -69,11 +69,15 @@ namespace PhysicsTestControls.Tests
         }
 
         [Fact]
-        public void BrowsePutsThePickedFileInTheBox()
+        public void BrowsePutsThePickedFileInTheBoxAndTheHistoryStaysInPlace()
         {
-            string file = Path.Combine(m_Folder, "picked.params");
+            string other = Directory.CreateDirectory(Path.Combine(m_Folder, "other")).FullName;
+            string file = Path.Combine(other, "picked.params");
+            File.WriteAllText(file, "Span=7");
             m_SaveRecall.fileComboBox.Text = "typed.params";
             OpenFileDialog dialog = Ui.Field<OpenFileDialog>(m_SaveRecall, "openFileDialog1");
+            // Mono's dialog opens in the folder it showed last, which an earlier test deleted.
+            dialog.InitialDirectory = m_Folder;
             Ui.WhenIdle(delegate(Form form) { form.Close(); });
             m_SaveRecall.OpenButton.PerformClick();
             Assert.Equal("typed.params", m_SaveRecall.CurrentFileName);
@@ -86,6 +90,14 @@ namespace PhysicsTestControls.Tests
             });
             m_SaveRecall.OpenButton.PerformClick();
             Assert.Equal(file, m_SaveRecall.CurrentFileName);
+
+            // Windows' open dialog moves the current folder to the picked file's; Mono's does not.
+            Environment.CurrentDirectory = other;
+            m_Request.Parameters["Span"] = "1";
+            m_SaveRecall.RecallButton.PerformClick();
+            Assert.Equal("7", m_Request.Parameters["Span"]);
+            Assert.True(File.Exists(Path.Combine(m_Folder, "history.xml")));
+            Assert.False(File.Exists(Path.Combine(other, "history.xml")));
         }
 
         private static string[] SortedLines(string file)

@@ -96,6 +96,11 @@ namespace PhysicsTestControls.Tests
             m_Spectrogram.ShowLine(30);
             Assert.Equal(new uint[] { 20, 10, 0 }, new uint[] { exposed[2].ScanNumber, exposed[2].NumberOfScans, exposed[2].ScreenPosition });
             Assert.Equal(new byte[4], Row(m_Spectrogram, 0));
+
+            // A new size drops the bitmap; a line below the screen is still exposed.
+            m_Spectrogram.ScanLines = 20;
+            m_Spectrogram.ShowLine(35);
+            Assert.Equal(new uint[] { 30, 5, 15 }, new uint[] { exposed[3].ScanNumber, exposed[3].NumberOfScans, exposed[3].ScreenPosition });
         }
 
         [Fact]
@@ -107,12 +112,12 @@ namespace PhysicsTestControls.Tests
             m_Spectrogram.MarkerLine = 3;
             Assert.Equal(5u, m_Spectrogram.MarkerLineAbsolute);
             m_Spectrogram.MarkerLine = 50;
-            Assert.Equal(6u, m_Spectrogram.MarkerLine);
+            Assert.Equal(4u, m_Spectrogram.MarkerLine);
             m_Spectrogram.MarkerLineAbsolute = 4;
             Assert.Equal(2u, m_Spectrogram.MarkerLine);
             // Above the top the unsigned difference wraps and is held to the bottom.
             m_Spectrogram.MarkerLineAbsolute = 1;
-            Assert.Equal(6u, m_Spectrogram.MarkerLine);
+            Assert.Equal(4u, m_Spectrogram.MarkerLine);
             m_Spectrogram.Refresh();
         }
 

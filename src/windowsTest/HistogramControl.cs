@@ -290,7 +290,7 @@ namespace windowsTest
 
 			// If the hue falls within the sector, apply a simple tangent curve to the modulo to allow a smooth
 			// transition from one hue into another.  The saturation is applied to the curve.
-			modulo = Math.Tan(Math.PI/6.0*(1-modulo))/Math.Sqrt(3)*saturation;
+			modulo = Math.Tan(Math.PI/6.0*(1-modulo))*Math.Sqrt(3)*saturation;
 
             // Calculate the RGB color components.
             int blue = (int)(255*brightness*(1.0-saturation));

@@ -241,10 +241,10 @@ namespace windowsTest
 			}
 			set{
 				uint newVal = value;
-				// The marker is held to BottomOfScreen so it never points below the last line with
-				// data.
-				if(newVal > m_BottomOfScreen)
-					newVal = m_BottomOfScreen;
+				// The marker is held to the screen row of BottomOfScreen so it never points below
+				// the last line with data.
+				if(newVal > m_BottomOfScreen - m_TopOfScreen)
+					newVal = m_BottomOfScreen - m_TopOfScreen;
 
 				if(newVal != m_MarkerLine)
 				{
@@ -597,7 +597,7 @@ namespace windowsTest
 				}
 				else
 				{
-					PanBitmap(PanDirection.down, diff);
+					if(m_SpectrogramBitmap != null) PanBitmap(PanDirection.down, diff);
 					topOfRefresh = 0;
 					bottomOfRefresh = diff;
 				}
@@ -628,7 +628,7 @@ namespace windowsTest
 				}
 				else
 				{
-					PanBitmap(PanDirection.up, diff);
+					if(m_SpectrogramBitmap != null) PanBitmap(PanDirection.up, diff);
 					// After panning up by diff, the fresh rows are the last diff rows of the
 					// bitmap.
 					topOfRefresh = (uint)m_ScanLines - diff;
@@ -679,7 +679,7 @@ namespace windowsTest
 				// Rows are scaled from ScanLines to the drawn height, matching the stretch of the
 				// spectrogram image below the 20-pixel top indent.
 				int height = heightIndent + (int)((m_MarkerLine)*(this.Height - heightIndent) / (m_ScanLines));
-				e.Graphics.DrawLine(new Pen(c), 30, height, this.Width - 10, height);
+				using(Pen pen = new Pen(c)) e.Graphics.DrawLine(pen, 30, height, this.Width - 10, height);
 			}
 		}
 

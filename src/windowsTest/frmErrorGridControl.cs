@@ -28,9 +28,9 @@ namespace windowsTest
         private ToolStripMenuItem NextError;
         private ToolStripMenuItem PreviousError;
         /// <summary>
-        /// Index into m_ErrorList of the error last jumped to.
+        /// Index into m_ErrorList of the error last jumped to, -1 before the first jump.
         /// </summary>
-        private Int32 m_CurrentError;
+        private Int32 m_CurrentError = -1;
 
         public frmErrorGridControl()
         {
@@ -92,7 +92,7 @@ namespace windowsTest
             ErrorRegion.Items.Clear();
             ErrorTextBox.Text = "";
             m_ErrorList.Clear();
-            m_CurrentError = 0;
+            m_CurrentError = -1;
         }
 
         public override string ToString()
@@ -244,7 +244,7 @@ namespace windowsTest
         {
             // Moves forward only while a later entry exists; with no errors recorded nothing
             // happens.
-            if ((m_CurrentError >= 0) && (m_CurrentError < (m_ErrorList.Count - 1)))
+            if ((m_CurrentError >= -1) && (m_CurrentError < (m_ErrorList.Count - 1)))
             {
                 ++m_CurrentError;
                 ErrorTextBox.SelectionStart = m_ErrorList[m_CurrentError];

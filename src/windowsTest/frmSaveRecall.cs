@@ -42,8 +42,9 @@ namespace windowsTest
 
         /// <summary>
         /// Binds the drop-down to a one-table history named after title, loaded from title + ".xml"
-        /// when that file exists. Any failure is swallowed and leaves the combo box unbound. Call
-        /// this before Recall if the history should grow.
+        /// when that file exists. Any failure is swallowed and leaves the combo box unbound and the
+        /// history off, as if this was never called. Call this before Recall if the history should
+        /// grow.
         /// </summary>
         public void InitializeDropDown(string title)
         {
@@ -63,17 +64,19 @@ namespace windowsTest
                 dc.ColumnMapping = MappingType.Attribute;
             }
 
-            // A relative name, so it resolves against the process's current directory, not the
-            // executable's folder.
-            m_FileName = title + ".xml";
+            // The name is taken in the process's current directory, not the executable's folder,
+            // and kept whole, so a later change of directory (the open dialog makes one) does not
+            // move the history.
+            m_FileName = Path.GetFullPath(title + ".xml");
             try
             {
                 if (File.Exists(m_FileName)) 
                 {
-                    FileStream stream = new FileStream(m_FileName, FileMode.Open, FileAccess.Read);
-                    StreamReader sreader = new StreamReader(stream);
-                    ds.ReadXml(sreader);
-                    stream.Close();
+                    using (FileStream stream = new FileStream(m_FileName, FileMode.Open, FileAccess.Read))
+                    {
+                        StreamReader sreader = new StreamReader(stream);
+                        ds.ReadXml(sreader);
+                    }
                 }
 
                 // Set data source to drop down list
@@ -81,7 +84,7 @@ namespace windowsTest
                 fileComboBox.ValueMember = "Code";
                 fileComboBox.DisplayMember = "Description";
             }
-            catch { }
+            catch { ds = null; }
         }
 
         public PhysicsRequest Request

@@ -633,22 +633,24 @@ namespace Agilent.SA.Graph.DrawEngine
                         frmPhysicsDrawEngineAxis dlgAxis = new frmPhysicsDrawEngineAxis(ctl, frmPhysicsDrawEngineAxis.AxisType.yAxis);
                         // The dialog opens at the clicked point, converted to screen coordinates.
                         // ShowDialog then blocks until the dialog is closed.
-                        Point dlgLocation = ctl.PointToScreen(ctl.Location);
+                        Point dlgLocation = ctl.PointToScreen(Point.Empty);
                         dlgLocation.Offset(e.Location);
                         dlgAxis.Text = ctl.CAnnotation.YTitle;
                         dlgAxis.Location = dlgLocation;
                         dlgAxis.StartPosition = FormStartPosition.Manual;
                         dlgAxis.ShowDialog();
+                        dlgAxis.Dispose();
                     }
                     else if ((txt == Annotation.TextType.X_Left) || (txt == Annotation.TextType.X_Right))
                     {
                         frmPhysicsDrawEngineAxis dlgAxis = new frmPhysicsDrawEngineAxis(ctl, frmPhysicsDrawEngineAxis.AxisType.xAxis);
-                        Point dlgLocation = ctl.PointToScreen(ctl.Location);
+                        Point dlgLocation = ctl.PointToScreen(Point.Empty);
                         dlgLocation.Offset(e.Location);
                         dlgAxis.Text = ctl.CAnnotation.XTitle;
                         dlgAxis.Location = dlgLocation;
                         dlgAxis.StartPosition = FormStartPosition.Manual;
                         dlgAxis.ShowDialog();
+                        dlgAxis.Dispose();
                     }
                     break;
                 case MouseButtons.Right:
@@ -685,7 +687,7 @@ namespace Agilent.SA.Graph.DrawEngine
                             j++;
                         }
                     }
-                    DrawEngineContextMenuStrip.Show(this, new System.Drawing.Point(e.X, e.Y));
+                    DrawEngineContextMenuStrip.Show(ctl, new System.Drawing.Point(e.X, e.Y));
                     break;
             }
         }
@@ -890,7 +892,7 @@ namespace Agilent.SA.Graph.DrawEngine
                 // order of the traces.
                 label.ForeColor = this.CDraw.Color[i];
             }
-            this.legend.Visible = true;
+            SetLegendMode(m_LegendDisplay);
         }
 
         /// <summary>
