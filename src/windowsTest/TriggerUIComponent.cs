@@ -80,7 +80,6 @@ namespace windowsTest
             EventInfo eInfo = m_Request.GetType().GetEvent(eventName);
             Type delegateType = eInfo.EventHandlerType;
 
-            delegateType.GetConstructors();
             List<Type> arrTypes;
             // For a plain EventHandler event, the shim types are looked up only in the request
             // type's namespace. Otherwise the delegate's own namespace is tried first, falling
@@ -135,16 +134,16 @@ namespace windowsTest
             mInfoRemove.Invoke(m_Request, new Object[] { handler });
         }
 
-        private delegate void UIUpdateDeleage(object source, object sender);
+        private delegate void UIUpdateDelegate(object source, object args);
 
-        private void TriggeredCallback(object source, object sender)
+        private void TriggeredCallback(object source, object args)
         {
             // Events may be raised off the UI thread. Control.Invoke runs this same method again
             // on the UI thread and blocks the caller until it finishes.
             if (this.InvokeRequired)
             {
-                UIUpdateDeleage _delegate = new UIUpdateDeleage(TriggeredCallback);
-                this.Invoke(_delegate, new object[] { source, sender });
+                UIUpdateDelegate _delegate = new UIUpdateDelegate(TriggeredCallback);
+                this.Invoke(_delegate, new object[] { source, args });
             }
             else
             {
@@ -153,12 +152,12 @@ namespace windowsTest
             }
         }
 
-        private void WaitToArmTriggerCallback(object source, object sender)
+        private void WaitToArmTriggerCallback(object source, object args)
         {
             if (this.InvokeRequired)
             {
-                UIUpdateDeleage _delegate = new UIUpdateDeleage(WaitToArmTriggerCallback);
-                this.Invoke(_delegate, new object[] { source, sender });
+                UIUpdateDelegate _delegate = new UIUpdateDelegate(WaitToArmTriggerCallback);
+                this.Invoke(_delegate, new object[] { source, args });
             }
             else
             {
@@ -166,13 +165,13 @@ namespace windowsTest
                 // GetProperties returns on the event argument. True shows yellow, meaning still
                 // waiting, and false shows green. If there is no Boolean property, the label is
                 // left unchanged.
-                Type type = sender.GetType();
+                Type type = args.GetType();
                 foreach (PropertyInfo pInfo in type.GetProperties())
                 {
                     if (pInfo.PropertyType == typeof(Boolean))
                     {
-                        Boolean caching = (Boolean)pInfo.GetValue(sender, null);
-                        if (caching)
+                        Boolean waiting = (Boolean)pInfo.GetValue(args, null);
+                        if (waiting)
                         {
                             WaitingToArmLabel.ForeColor = Color.Black;
                             WaitingToArmLabel.BackColor = Color.Yellow;
@@ -188,24 +187,24 @@ namespace windowsTest
             }
         }
 
-        private void WaitForTriggerCallback(object source, object sender)
+        private void WaitForTriggerCallback(object source, object args)
         {
             if (this.InvokeRequired)
             {
-                UIUpdateDeleage _delegate = new UIUpdateDeleage(WaitForTriggerCallback);
-                this.Invoke(_delegate, new object[] { source, sender });
+                UIUpdateDelegate _delegate = new UIUpdateDelegate(WaitForTriggerCallback);
+                this.Invoke(_delegate, new object[] { source, args });
             }
             else
             {
                 // Same Boolean-property rule as WaitToArmTriggerCallback: true is yellow and false
                 // is green.
-                Type type = sender.GetType();
+                Type type = args.GetType();
                 foreach (PropertyInfo pInfo in type.GetProperties())
                 {
                     if (pInfo.PropertyType == typeof(Boolean))
                     {
-                        Boolean caching = (Boolean)pInfo.GetValue(sender, null);
-                        if (caching)
+                        Boolean waiting = (Boolean)pInfo.GetValue(args, null);
+                        if (waiting)
                         {
                             WaitingForTriggerLabel.ForeColor = Color.Black;
                             WaitingForTriggerLabel.BackColor = Color.Yellow;
