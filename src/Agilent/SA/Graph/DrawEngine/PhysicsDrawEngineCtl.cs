@@ -628,7 +628,7 @@ namespace Agilent.SA.Graph.DrawEngine
                     // A click on the axis text opens the axis dialog whether or not zoom mode is
                     // on.
                     Annotation.TextType txt = ctl.CAnnotation.TextAtPoint(new Point(e.X, e.Y));
-                    if ((txt == Agilent.SA.Utility.Graph.DrawEngine.Annotation.TextType.Y_Top) || (txt == Annotation.TextType.Y_Bottom))
+                    if ((txt == Annotation.TextType.Y_Top) || (txt == Annotation.TextType.Y_Bottom))
                     {
                         frmPhysicsDrawEngineAxis dlgAxis = new frmPhysicsDrawEngineAxis(ctl, frmPhysicsDrawEngineAxis.AxisType.yAxis);
                         // The dialog opens at the clicked point, converted to screen coordinates.
@@ -699,11 +699,11 @@ namespace Agilent.SA.Graph.DrawEngine
                 case MouseButtons.Left:
                     if (ZoomButton.Checked)
                     {
-                        Agilent.SA.Utility.Graph.DrawEngine.DrawEngineCtl ctl = (Agilent.SA.Utility.Graph.DrawEngine.DrawEngineCtl)sender;
-                        Agilent.SA.Utility.Graph.DrawEngine.Annotation.TextType txt = ctl.CAnnotation.TextAtPoint(new Point(e.X, e.Y));
+                        DrawEngineCtl ctl = (DrawEngineCtl)sender;
+                        Annotation.TextType txt = ctl.CAnnotation.TextAtPoint(new Point(e.X, e.Y));
                         // The cursor turns to a cross over axis text and returns to the default
                         // arrow elsewhere.
-                        Cursor.Current = (txt == Agilent.SA.Utility.Graph.DrawEngine.Annotation.TextType.None) ? Cursors.Default : Cursors.Cross;
+                        Cursor.Current = (txt == Annotation.TextType.None) ? Cursors.Default : Cursors.Cross;
 
                         if (ctl.CDraw.BoxVisible)
                         {
@@ -750,7 +750,7 @@ namespace Agilent.SA.Graph.DrawEngine
                                 // Refresh on change is switched off while six scale properties are
                                 // set, so the chart is not redrawn after each one. The caller's
                                 // setting is restored afterwards and one refresh follows.
-                                bool oldIsReresh = ctl.IsRefreshOnChanged;
+                                bool oldIsRefresh = ctl.IsRefreshOnChanged;
                                 ctl.IsRefreshOnChanged = false;
                                 // The styles are set to Fixed before the limits, so the zoomed
                                 // limits are not overridden by automatic scaling.
@@ -760,7 +760,7 @@ namespace Agilent.SA.Graph.DrawEngine
                                 ctl.CScale.YStyle = Agilent.SA.Utility.Graph.DrawEngine.Scale.YAxisType.Fixed;
                                 ctl.CScale.YMin = yBottom;
                                 ctl.CScale.YMax = yTop;
-                                ctl.IsRefreshOnChanged = oldIsReresh;
+                                ctl.IsRefreshOnChanged = oldIsRefresh;
                                 ctl.RefreshIfChanged();
                             }
                         }
@@ -923,7 +923,7 @@ namespace Agilent.SA.Graph.DrawEngine
 
         private void openNewWindowMenuItem_Click(object sender, EventArgs e)
         {
-            Form frmMain = new Form();
+            Form newWindow = new Form();
             // The new window shows an independent clone, so zooming or moving markers there does
             // not change this chart.
             PhysicsDrawEngineCtl ctl = this.Clone() as PhysicsDrawEngineCtl;
@@ -932,11 +932,11 @@ namespace Agilent.SA.Graph.DrawEngine
             ctl.Width = this.Width;
             // The form is a few pixels larger than the control so the docked clone fills it at
             // this control's size.
-            frmMain.Width = this.Width + 4;
-            frmMain.Height = this.Height + 10;
-            frmMain.Controls.Add(ctl);
-            frmMain.Text = ctl.Text;
-            frmMain.Show();
+            newWindow.Width = this.Width + 4;
+            newWindow.Height = this.Height + 10;
+            newWindow.Controls.Add(ctl);
+            newWindow.Text = ctl.Text;
+            newWindow.Show();
             // The clone is refreshed after the form is shown, so it paints with the copied data.
             ctl.Refresh();
         }
