@@ -292,20 +292,20 @@ namespace windowsTest
 			// transition from one hue into another.  The saturation is applied to the curve.
 			modulo = Math.Tan(Math.PI/6.0*(1-modulo))*Math.Sqrt(3)*saturation;
 
-            // Calculate the RGB color components.
-            int blue = (int)(255*brightness*(1.0-saturation));
-            int green = (int)(255*brightness);
-            int red = (int)(255*brightness*(1.0-modulo));
+            // Calculate the highest, middle and lowest color components.
+            int lowest = (int)(255*brightness*(1.0-saturation));
+            int highest = (int)(255*brightness);
+            int middle = (int)(255*brightness*(1.0-modulo));
 
 			// Restore the correct sector RGB values.
 			switch (sector)
 			{
-                case 0: return Color.FromArgb(green, red, blue);
-                case 1: return Color.FromArgb(red, green, blue);
-                case 2: return Color.FromArgb(blue, green, red);
-                case 3: return Color.FromArgb(blue, red, green);
-                case 4: return Color.FromArgb(red, blue, green);
-				case 5:	return Color.FromArgb(green, blue, red);
+                case 0: return Color.FromArgb(highest, middle, lowest);
+                case 1: return Color.FromArgb(middle, highest, lowest);
+                case 2: return Color.FromArgb(lowest, highest, middle);
+                case 3: return Color.FromArgb(lowest, middle, highest);
+                case 4: return Color.FromArgb(middle, lowest, highest);
+				case 5:	return Color.FromArgb(highest, lowest, middle);
             }
 
             // Defensively include value
@@ -317,7 +317,7 @@ namespace windowsTest
         {
             // numSteps must be above zero. Step n has brightness 1 - n/numSteps, so with 4 steps
             // that is 1, 0.75, 0.5 and 0.25, and it never reaches black.
-            double brightnessDelta = (double)1/(double)numSteps;
+            double brightnessDelta = 1.0/numSteps;
             m_NumFadingSteps = numSteps;
             m_FadingTable = new Color[numSteps][];
             for (int n = 0; n < numSteps; n++)
@@ -362,8 +362,8 @@ namespace windowsTest
                 e.Graphics.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.Half;
                 // 20 pixels are kept for the top margin and labels, and 10 pixels plus 20 for the
                 // scale are kept horizontally.
-                float verticalScale = (float)(Height - 20) / (float)(m_Bitmap.Height);
-                float horizontalScale = (float)(Width - 10 - left) / (float)(m_Bitmap.Width);
+                float verticalScale = (float)(Height - 20) / m_Bitmap.Height;
+                float horizontalScale = (float)(Width - 10 - left) / m_Bitmap.Width;
                 float scale = Math.Min(verticalScale, horizontalScale);
                 if (scale > 1)
                     scale = (float)Math.Floor(scale);
@@ -373,8 +373,8 @@ namespace windowsTest
                     verticalScale = scale;
                 }
 
-				float plotWidth = (horizontalScale)*(float)m_Bitmap.Width;
-				float plotHeight = (verticalScale)*(float)m_Bitmap.Height;
+				float plotWidth = horizontalScale*m_Bitmap.Width;
+				float plotHeight = verticalScale*m_Bitmap.Height;
 
 				// A negative height flips the image, so amplitude bin 0 (row 0) is drawn at the
 				// bottom.
@@ -392,19 +392,12 @@ namespace windowsTest
 
         /// <summary>
         /// Data is row-major from DataOffset, one row per amplitude bin with frequency varying
-        /// fastest, and needs FrequencyBins * AmplitudeBins values. The bin counts given here
-        /// replace the defaults computed just above.
+        /// fastest, and needs FrequencyBins * AmplitudeBins values.
         /// </summary>
         public unsafe void PlotHistogram(int[] Data, int DataOffset, int FrequencyBins, int AmplitudeBins)
 		{
-			int xBits = 0;
-			int yBits = 8;
-
-			int frequencyBins = 1<<(xBits != 0 ? xBits : 8);
-			int amplitudeBins = 1<<(yBits != 0 ? yBits : 8);
-
-            frequencyBins = FrequencyBins;
-            amplitudeBins = AmplitudeBins;
+			int frequencyBins = FrequencyBins;
+			int amplitudeBins = AmplitudeBins;
 
 			int numBins = frequencyBins*amplitudeBins;
 
@@ -471,7 +464,7 @@ namespace windowsTest
 			int* pixInt = (int*)scan0.ToPointer();
 			int index = 0;
             int color;
-            int db;
+            int entry;
             
             for(int y = 0; y<amplitudeBins; y++)
 			{
@@ -480,7 +473,7 @@ namespace windowsTest
 					if (Data[index+DataOffset] < 1)
 						color = 0;
 					else
-						color = (byte)Math.Min(Math.Floor((Math.Log10((double)Data[index+DataOffset])) * scale + 1.0), 255);
+						color = (byte)Math.Min(Math.Floor((Math.Log10(Data[index+DataOffset])) * scale + 1.0), 255);
 
                     if (m_Fade)
                     {
@@ -488,9 +481,9 @@ namespace windowsTest
                         {
                             // A bin with no hits shows its last colour one step dimmer. After
                             // m_NumFadingSteps plots it turns black and its entry is cleared.
-                            db = m_DecayTable[y*frequencyBins+x];
-                            int decay = db>>8;
-                            int c = db&255;
+                            entry = m_DecayTable[y*frequencyBins+x];
+                            int decay = entry>>8;
+                            int c = entry&255;
                             decay++;
                             if (decay >= m_NumFadingSteps)
                             {
