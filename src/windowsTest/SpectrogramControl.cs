@@ -631,7 +631,7 @@ namespace windowsTest
 					if(m_SpectrogramBitmap != null) PanBitmap(PanDirection.up, diff);
 					// After panning up by diff, the fresh rows are the last diff rows of the
 					// bitmap.
-					topOfRefresh = (uint)m_ScanLines - diff;
+					topOfRefresh = m_ScanLines - diff;
 					bottomOfRefresh = m_ScanLines;
 					desiredScan = lineNumber - diff;
 				}

@@ -97,7 +97,7 @@ namespace windowsTest
 
         public override string ToString()
         {
-            return ErrorTextBox.Text.ToString();
+            return ErrorTextBox.Text;
         }
 
         #region Component Designer generated code

@@ -113,7 +113,7 @@ namespace windowsTest
         // Do Save PhysicsRequest Params
         public event EventHandler DoSave;
 
-        // Do Recalll PhysicsRequest Params
+        // Do Recall PhysicsRequest Params
         public event EventHandler DoRecall;
  
         /// <summary>
