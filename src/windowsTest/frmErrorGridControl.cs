@@ -244,7 +244,7 @@ namespace windowsTest
         {
             // Moves forward only while a later entry exists; with no errors recorded nothing
             // happens.
-            if ((m_CurrentError >= -1) && (m_CurrentError < (m_ErrorList.Count - 1)))
+            if (m_CurrentError < (m_ErrorList.Count - 1))
             {
                 ++m_CurrentError;
                 ErrorTextBox.SelectionStart = m_ErrorList[m_CurrentError];
